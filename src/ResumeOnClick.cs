@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ResumeOnClick : MonoBehaviour {
+
+	/// <summary>
+	/// UI button handler; all resume logic is handled by GameManager.
+	/// </summary>
+	public void ResumeGame () {
+		GameManager.instance.ResumeGame();
+	}
+}
