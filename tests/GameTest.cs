@@ -26,6 +26,22 @@ public abstract class GameTest : IDisposable
 		get { return Path.Combine (Application.persistentDataPath, "option.dat"); }
 	}
 
+	/// <summary>
+	/// Runs a command of the example, as a player types it; fails when the example refuses it.
+	/// </summary>
+	protected static void Run (params string[] commands)
+	{
+		foreach (string command in commands)
+			Assert.Null (Program.Execute (command));
+	}
+
+	protected static T Find<T> (string name)
+	{
+		GameObject found = GameObject.Find (name);
+		Assert.NotNull (found);
+		return found.GetComponent<T> ();
+	}
+
 	public void Dispose ()
 	{
 		Host.Reset ();
