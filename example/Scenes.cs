@@ -91,6 +91,20 @@ public static class Scenes
 		aboutManager.versionText = Label ("AboutText", about.transform, "");
 		Hide (Button ("Close", about.transform), about);
 		about.SetActive (false);
+
+		GameObject facebook = Make ("Facebook", null);
+		FacebookLoader loader = facebook.AddComponent<FacebookLoader> ();
+		loader.inviteDisplayTime = 3;
+		loader.logginPanel = Make ("LoginPanel", facebook.transform);
+		loader.logoutPanel = Make ("LogoutPanel", facebook.transform);
+		loader.bragPanel = Make ("BragPanel", facebook.transform);
+		loader.userPanel = Make ("UserPanel", facebook.transform);
+		loader.facebookUsername = Label ("FacebookUsername", loader.userPanel.transform, "");
+		loader.facebookImage = Make ("FacebookImage", loader.userPanel.transform).AddComponent<Image> ();
+		Button ("Login", loader.logginPanel.transform).GetComponent<Button> ().onClick = loader.Login;
+		Button ("Logout", loader.logoutPanel.transform).GetComponent<Button> ().onClick = loader.Logout;
+		Button ("Invite", loader.userPanel.transform).GetComponent<Button> ().onClick = loader.Invite;
+		Button ("Brag", loader.bragPanel.transform).GetComponent<Button> ().onClick = loader.Brag;
 	}
 
 	static void BuildGame ()

@@ -44,6 +44,7 @@ public class FacebookLoader : MonoBehaviour
         {
             instance = this;
             this.enabled = false;
+            FB.Init(SetInit, OnHideUnity);
         }
         else if (instance != this)
         {
@@ -56,39 +57,46 @@ public class FacebookLoader : MonoBehaviour
 
 	void OnGUI()
 	{
+        DrawPopupMessage();
 	}
 
     public bool IsLoggedIn()
     {
-        bool ret = false;
+        bool ret = FB.IsLoggedIn;
         return ret;
     }
 
     /// <summary>
-    /// Hides all four panels.
+    /// Shows the panels of the state: init the login panel, loggedIn the logout and user panels,
+    /// brag the brag panel, gone none.
     /// </summary>
     public void SetCanvas(string state)
     {
-        logginPanel.SetActive(false);
-        logoutPanel.SetActive(false);
-        bragPanel.SetActive(false);
-        userPanel.SetActive(false);
+        logginPanel.SetActive(state == FACEBOOK_CANVAS_INIT);
+        logoutPanel.SetActive(state == FACEBOOK_CANVAS_LOGGED);
+        bragPanel.SetActive(state == FACEBOOK_CANVAS_BRAG);
+        userPanel.SetActive(state == FACEBOOK_CANVAS_LOGGED);
     }
 
     public void Login()
     {
+        FB.Login("public_profile,user_friends", LoginCallback);
     }
 
     public void Logout()
     {
+        FB.Logout();
+        SetCanvas(FACEBOOK_CANVAS_INIT);
     }
 
     public void Invite()
     {
+        FB.AppRequest("Come and try to escape the temple!", appRequestCallback);
     }
 
     public void Brag()
     {
+        FB.Feed(linkCaption: bragString, picture: FACEBOOK_BRAG_IMAGE_URL);
     }
 
     /// <summary>
@@ -136,6 +144,7 @@ public class FacebookLoader : MonoBehaviour
         // Asks for the player's id and first name, plus up to 50 friends with their first names
         // and ids.
         FB.API("/me?fields=id,first_name,friends.limit(50).fields(first_name,id)", Facebook.HttpMethod.GET, APICallback);
+        LoadPictureAPI(Utils.GetPictureURL("me", 128, 128), MyPictureCallback);
     }
 
     private void APICallback(FBResult result)
@@ -160,7 +169,9 @@ public class FacebookLoader : MonoBehaviour
     {
         if (texture == null)
         {
+            return;
         }
+        facebookImage.sprite = Sprite.Create(texture as Texture2D, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
 
     IEnumerator LoadPictureEnumerator(string url, LoadPictureCallback callback)
@@ -196,9 +207,11 @@ public class FacebookLoader : MonoBehaviour
             // A "cancelled" key wins over a "request" key.
             if (responseObject.TryGetValue ("cancelled", out obj))
             {
+                AddPopupMessage("Invite cancelled", inviteDisplayTime);
             }
             else if (responseObject.TryGetValue ("request", out obj))
             {
+                AddPopupMessage("Invite sent", inviteDisplayTime);
             }
         }
     }
