@@ -201,13 +201,13 @@ namespace UnityEngine
 		public int sortingOrder;
 	}
 
+	/// <summary>
+	/// Nothing is drawn here.
+	/// </summary>
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-
 		public void Play ()
 		{
-			isPlaying = true;
 		}
 	}
 
@@ -231,12 +231,10 @@ namespace UnityEngine
 	/// </summary>
 	public class WWW
 	{
-		public readonly string url;
 		public readonly Texture2D texture;
 
 		public WWW (string url)
 		{
-			this.url = url;
 			texture = new Texture2D (1, 1) { name = "placeholder" };
 		}
 	}

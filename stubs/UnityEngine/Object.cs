@@ -220,11 +220,6 @@ namespace UnityEngine
 			return owner.GetComponent<T> ();
 		}
 
-		public T[] GetComponents<T> ()
-		{
-			return owner.GetComponents<T> ();
-		}
-
 		public Component GetComponent (Type type)
 		{
 			return owner.GetComponent (type);
@@ -245,7 +240,6 @@ namespace UnityEngine
 
 		public Transform parent {
 			get { return parentTransform; }
-			set { SetParent (value); }
 		}
 
 		/// <summary>
