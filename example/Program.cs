@@ -15,6 +15,7 @@ public static class Program
 				Facebook.IOSFacebook.account = args[i + 1];
 		}
 		Start ();
+		Console.WriteLine ("Commands: left, right, up, down, wait S, click NAME.");
 		Console.Write (Screen.Show ());
 		string line;
 		while (!Host.quit && (line = Console.ReadLine ()) != null) {
@@ -69,7 +70,7 @@ public static class Program
 			Host.RunSeconds (1f);
 			return null;
 		default:
-			return "Commands: left, right, up, down, wait S, click NAME.";
+			return "Unknown command. Commands: left, right, up, down, wait S, click NAME.";
 		}
 	}
 }
