@@ -54,6 +54,11 @@ public class GameSceneTests : GameTest
 		Run (d.x > 0 ? "right" : d.x < 0 ? "left" : d.y > 0 ? "up" : "down");
 	}
 
+	static Vector3[] Neighbours (Vector3 cell)
+	{
+		return new[] { cell + new Vector3 (1, 0, 0), cell + new Vector3 (-1, 0, 0), cell + new Vector3 (0, 1, 0), cell + new Vector3 (0, -1, 0) };
+	}
+
 	static GameObject[] Live (string name)
 	{
 		return Host.Live ().Where (go => go.name == name).ToArray ();
@@ -278,8 +283,7 @@ public class GameSceneTests : GameTest
 		Assert.All (Host.Live ().Where (go => go.tag == "Food" || go.tag == "Soda" || go.tag == "PowerUp"),
 			f => Assert.True (maze.IsMazeFreePosition ((int)f.transform.position.x, (int)f.transform.position.y)));
 		Vector3 start = player.transform.position;
-		Vector3 next = new[] { new Vector3 (1, 0, 0), new Vector3 (-1, 0, 0), new Vector3 (0, 1, 0), new Vector3 (0, -1, 0) }
-			.Select (d => start + d).First (c => maze.IsMazeFreePosition ((int)c.x, (int)c.y));
+		Vector3 next = Neighbours (start).First (c => maze.IsMazeFreePosition ((int)c.x, (int)c.y));
 		StepTo (next);
 		Assert.Equal (next, player.transform.position);
 		Assert.Equal (new Vector3 (next.x, next.y, -1), GameObject.Find ("Reflector").transform.position);
@@ -313,8 +317,7 @@ public class GameSceneTests : GameTest
 		SymbolMaze path = SymbolMaze.instance;
 		Vector3 start = path.GetStartPosition (), first = path.GetGridPosition (1);
 		StepTo (first);
-		Vector3 wrong = new[] { new Vector3 (1, 0, 0), new Vector3 (-1, 0, 0), new Vector3 (0, 1, 0), new Vector3 (0, -1, 0) }
-			.Select (d => first + d).First (c => c.x >= 2 && c.x <= 5 && c.y >= 2 && c.y <= 5 && !c.Equals (start) && !c.Equals (path.GetGridPosition (2)));
+		Vector3 wrong = Neighbours (first).First (c => c.x >= 2 && c.x <= 5 && c.y >= 2 && c.y <= 5 && !c.Equals (start) && !c.Equals (path.GetGridPosition (2)));
 		StepTo (wrong);
 		Run ("wait 1");
 		Assert.Equal (start, player.transform.position);

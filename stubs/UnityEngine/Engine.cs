@@ -31,11 +31,11 @@ namespace UnityEngine
 			SceneManager.LoadScene (index);
 		}
 
+		/// <summary>
+		/// Ends the host's run.
+		/// </summary>
 		public static void Quit ()
 		{
-			foreach (GameObject go in Host.Live ())
-				foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour> ())
-					Host.Send (b, "OnApplicationQuit");
 			Host.quit = true;
 		}
 	}
