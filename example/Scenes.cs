@@ -239,7 +239,7 @@ public static class Scenes
 	{
 		AudioClip clip = new AudioClip ();
 		clip.name = name;
-		clip.length = 0.5f;
+		clip.length = 1.5f;
 		return clip;
 	}
 
