@@ -202,7 +202,7 @@ public class FacebookLoader : MonoBehaviour
     {
         if (result != null)
         {
-            var responseObject = Json.Deserialize(result.Text) as Dictionary<string, object>;
+            var responseObject = Json.Deserialize(result.Text) as Dictionary<string, object> ?? new Dictionary<string, object>();
             object obj = 0;
             // A "cancelled" key wins over a "request" key.
             if (responseObject.TryGetValue ("cancelled", out obj))

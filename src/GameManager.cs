@@ -108,13 +108,13 @@ public class GameManager : MonoBehaviour
 				}
 				gameOverCanvas.SetActive (active);
 				TextFader[] textFaders = gameOverCanvas.GetComponents<TextFader> ();
-				if (textFaders != null) {
+				if (active && textFaders != null) {
 						foreach (TextFader texFader in textFaders) {
 								texFader.FadeText ();
 						}
 				}
 				ButtonFader buttonFader = gameOverCanvas.GetComponent<ButtonFader> ();
-				if (buttonFader != null) {
+				if (active && buttonFader != null) {
 						buttonFader.FadeButton ();
 				}
 		}

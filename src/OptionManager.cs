@@ -52,7 +52,7 @@ public class OptionManager : MonoBehaviour {
 		
 			// File.Create overwrites the whole file. Field order here (two bools, then two Int32s)
 			// must match Load exactly.
-			FileStream file = File.Create(Application.persistentDataPath + "/" + OPTIONS_FILE_NAME);
+			using FileStream file = File.Create(Application.persistentDataPath + "/" + OPTIONS_FILE_NAME);
 			BinaryWriter writer = new BinaryWriter(file);
 			writer.Write(data.music);
 			writer.Write(data.sound);
@@ -71,7 +71,7 @@ public class OptionManager : MonoBehaviour {
 		try{
 		
 			if(FileExists()){
-				FileStream file = File.Open(Application.persistentDataPath + "/" + OPTIONS_FILE_NAME, FileMode.Open);
+				using FileStream file = File.Open(Application.persistentDataPath + "/" + OPTIONS_FILE_NAME, FileMode.Open);
 				BinaryReader reader = new BinaryReader(file);
 				OptionData data = new OptionData();
 				// Must read in the same order Save writes.

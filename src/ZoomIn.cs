@@ -3,7 +3,9 @@ using UnityEngine;
 public class ZoomIn : MonoBehaviour {
     public void Zoom()
     {
-        // Shrinks the main camera's orthographic half-height by one world unit per call.
-        Camera.main.orthographicSize--;
+        // Shrinks the main camera's orthographic half-height by one world unit per call, while it
+        // stays above zero.
+        if (Camera.main.orthographicSize > 1)
+            Camera.main.orthographicSize--;
     }
 }

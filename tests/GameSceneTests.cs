@@ -365,6 +365,8 @@ public class GameSceneTests : GameTest
 		Assert.Equal (4f, Camera.main.orthographicSize);
 		Run ("click ZoomOut", "click ZoomOut");
 		Assert.Equal (6f, Camera.main.orthographicSize);
+		Run ("click ZoomIn", "click ZoomIn", "click ZoomIn", "click ZoomIn", "click ZoomIn", "click ZoomIn");
+		Assert.Equal (1f, Camera.main.orthographicSize);
 	}
 
 	[Fact]
