@@ -172,7 +172,6 @@ public class BoardManager : MonoBehaviour
 	Vector3 RandomPosition ()
 	{
 		Vector3 randomPosition;
-		randomPosition = new Vector3 ();
 		// The picked cell is removed so no two objects share it; with no cells left the list index
 		// throws.
 		int randomIndex = Random.Range (0, gridPositions.Count);
@@ -246,7 +245,6 @@ public class BoardManager : MonoBehaviour
 			Debug.LogError("ACA EXPLOTOOO enemyCount["+enemyCount+"]"+e.ToString());
 		}
 		Vector3 endPosition;
-		endPosition = new Vector3 ();
 		if (AIManager.instance.levelType.Equals ("MAZE")) {
 			endPosition = Maze.instance.GetEndPosition();
 		} else if (AIManager.instance.levelType.Equals ("SYMBOL")) {

@@ -62,8 +62,7 @@ public class FacebookLoader : MonoBehaviour
 
     public bool IsLoggedIn()
     {
-        bool ret = FB.IsLoggedIn;
-        return ret;
+        return FB.IsLoggedIn;
     }
 
     /// <summary>
@@ -203,7 +202,7 @@ public class FacebookLoader : MonoBehaviour
         if (result != null)
         {
             var responseObject = Json.Deserialize(result.Text) as Dictionary<string, object> ?? new Dictionary<string, object>();
-            object obj = 0;
+            object obj;
             // A "cancelled" key wins over a "request" key.
             if (responseObject.TryGetValue ("cancelled", out obj))
             {

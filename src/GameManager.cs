@@ -280,7 +280,6 @@ public class GameManager : MonoBehaviour
 				}
 				
 				GameObject popupObj = popups [popupIndex];
-				TextPopup popup = popupObj.GetComponent<TextPopup> ();
 				Instantiate (popupObj, labelPosition, Quaternion.identity);
 		}
 		

@@ -547,8 +547,6 @@ public class Maze : MonoBehaviour {
     public Vector3 GetStartPosition()
     {
         Vector3 s;
-        // Always overwritten by the switch. It only satisfies definite assignment.
-        s = new Vector3();
         switch (mazeNumber) {
             case 1:
                 s = maze1FreePositions[0];
@@ -629,7 +627,6 @@ public class Maze : MonoBehaviour {
     public Vector3 GetEndPosition()
     {
         Vector3 e;
-        e = new Vector3();
         switch (mazeNumber) {
             case 1:
                 e = maze1FreePositions[maze1FreePositions.Count - 1];

@@ -305,8 +305,7 @@ public class SymbolMaze : MonoBehaviour
 		// Coordinates are whole numbers, so exact float comparison matches; start and exit count
 		// as path positions.
 		for (int i = 0; i < gridPositions.Count && !find; i++) {
-			Vector3 point = new Vector3();
-			point = gridPositions [i].GetPositionOnBoard ();
+			Vector3 point = gridPositions [i].GetPositionOnBoard ();
 			if (point.x == x && point.y == y)
 				find = true;
 		}
@@ -319,8 +318,7 @@ public class SymbolMaze : MonoBehaviour
 		// 0 means "not on the path": path symbols are positive, and start and exit return -1.
 		int symbol = 0;
 		for (int i = 0; i < gridPositions.Count && !find; i++) {
-			Vector3 point = new Vector3();
-			point = gridPositions [i].GetPositionOnBoard ();
+			Vector3 point = gridPositions [i].GetPositionOnBoard ();
 			if (point.x == x && point.y == y){
 				find = true;
 				symbol = gridPositions [i].symbol;
@@ -346,8 +344,7 @@ public class SymbolMaze : MonoBehaviour
 
 	public void SetMaze(){
 		// The integer overload of Range excludes its upper bound, so this picks 1..20.
-		int random=UnityEngine.Random.Range(1, MAX_MAZE_COUNT + 1);
-		mazeNumber = random;
+		mazeNumber = UnityEngine.Random.Range(1, MAX_MAZE_COUNT + 1);
 		InitMaze ();
 	}
 
@@ -355,15 +352,11 @@ public class SymbolMaze : MonoBehaviour
 	/// SetMaze must run first; before that the list is empty and index 0 throws.
 	/// </summary>
 	public Vector3 GetStartPosition(){
-		Vector3 point = new Vector3();
-		point = gridPositions [0].GetPositionOnBoard ();
-		return point;
+		return gridPositions [0].GetPositionOnBoard ();
 	}
 
 	public Vector3 GetEndPosition(){
-		Vector3 point = new Vector3();
-		point = gridPositions [gridPositions.Count-1].GetPositionOnBoard ();
-		return point;
+		return gridPositions [gridPositions.Count-1].GetPositionOnBoard ();
 	}
 
 	/// <summary>

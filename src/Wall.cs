@@ -58,7 +58,7 @@ public class Wall : MonoBehaviour
 					}
 				}
 				if (generate) {
-					GameObject instance = Instantiate (toInstantiate, gameObject.transform.position, Quaternion.identity) as GameObject;
+					Instantiate (toInstantiate, gameObject.transform.position, Quaternion.identity);
 				}
 			}
 		    // The wall disappears whether or not anything spawned.
