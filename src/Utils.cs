@@ -47,11 +47,11 @@ public class Utils : MonoBehaviour {
 	/// </summary>
 	/// <returns>The JSON profile.</returns>
 	public static Dictionary<string, string> DeserializeJSONProfile(string response){
-		Dictionary<string, object> agent = Facebook.MiniJSON.Json.Deserialize (response) as Dictionary<string, object>;
+		Dictionary<string, object> responseObject = Facebook.MiniJSON.Json.Deserialize (response) as Dictionary<string, object>;
 		object name;
 		Dictionary<string, string> profile = new Dictionary<string, string>();
 		// Only first_name is kept; if it is absent, the result is empty.
-		if (agent.TryGetValue ("first_name", out name)) {
+		if (responseObject.TryGetValue ("first_name", out name)) {
 			profile["first_name"] = (string) name;
 		}
 		return profile;
